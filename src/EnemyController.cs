@@ -168,6 +168,7 @@ public class EnemyController : MonoBehaviour
         if (mCurrentEnemy3)
             mCurrentEnemy3.SetActive(false);
         mEnemy.SetActive(true);
+        mEnemy.GetComponent<EnemyAI>().target = PlayerController.mInstance.mActivePlayer;
         HealthBarHUDName.text = mEnemy.GetComponent<EnemyAI>().EnemyName;
     }
     public void IncrementRoundPoints()

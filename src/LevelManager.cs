@@ -10,6 +10,9 @@ public class LevelManager : MonoBehaviour
 
     public int TotalRounds;
 
+    // The result panels that ReStartLevel opens
+    public GameObject WinGUI, LoseGUI;
+
     void Awake()
     {
         mInstance = this;
@@ -23,6 +26,7 @@ public class LevelManager : MonoBehaviour
     {
         // Reward grows by 100 per level on a base of 1000; e.g. level 5 pays 1500.
         mLevelReward = (GameData.GetCurrentLevel() * 100) + 1000;
+        TimerController.mInstance.canRunTimer = true;
 
         // Mode is matched by exact string; any other value sets up no enemy.
         if (currentGameMode == "3v3")
@@ -205,7 +209,7 @@ public class LevelManager : MonoBehaviour
                 EnemyController.mInstance.InitEnemy(1, 0, 2);
                 break;
             case 42:
-                EnemyController.mInstance.InitEnemy(0, 1, 2);
+                EnemyController.mInstance.InitEnemy(0, 2, 1);
                 break;
             case 43:
                 EnemyController.mInstance.InitEnemy(5, 4, 3);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.SceneManagement;
 #pragma warning disable 618
 
