@@ -22,6 +22,9 @@ public class GameMenu : MonoBehaviour
 
     public Material Greyscale;
 
+    // The 1v1, 2v2 and 3v3 level lists
+    public GameObject[] LevelLists;
+
 
     //Called on lunch start.
     private void Awake()
@@ -56,6 +59,15 @@ public class GameMenu : MonoBehaviour
         // Uses the same key and 1.0 default as SettingsController, so a volume saved there applies
         // on launch.
         AudioListener.volume = PlayerPrefs.GetFloat("GameVolume", 1.0f);
+
+        // GameLinks.LevelSelection asks for the current mode's level list
+        if (PlayerPrefs.GetString("TargetGUI", "") == "Levels")
+        {
+            PlayerPrefs.SetString("TargetGUI", "");
+            int list = Array.IndexOf(new[] { "1v1", "2v2", "3v3" }, GameData.currentGameMode);
+            if (list != -1)
+                LevelLists[list].SetActive(true);
+        }
     }
 
     public void OnEnable()
