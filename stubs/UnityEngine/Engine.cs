@@ -209,7 +209,7 @@ namespace UnityEngine
         public static int frameCount;
     }
 
-    public enum KeyCode { Space, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6 }
+    public enum KeyCode { Space, Alpha4, Alpha5, Alpha6 }
 
     public static class Input
     {

@@ -51,7 +51,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public bool CompareTag(string other) => tag == other;
@@ -109,7 +108,7 @@ namespace UnityEngine
             transform.Hierarchy().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
     }
 
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         private Transform mParent;
@@ -126,10 +125,8 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject.name == n);
-        public IEnumerator GetEnumerator() => children.GetEnumerator();
 
         // This object and all below it, parents first
         internal IEnumerable<GameObject> Hierarchy() => new[] { gameObject }.Concat(children.SelectMany(c => c.Hierarchy()));
