@@ -81,7 +81,7 @@ public static class Host
 
     // The newest active object named so, or whose path ends so ("Levels 1v1/Level 3/Lock"), that has a T
     public static T Find<T>(string name) where T : Component =>
-        Engine.Objects.Where(go => go.activeInHierarchy && (Path(go) == name || Path(go).EndsWith("/" + name)))
+        Engine.Objects.Where(go => go.activeInHierarchy && Path(go) is string path && (path == name || path.EndsWith("/" + name)))
             .Select(go => go.GetComponent<T>()).LastOrDefault(c => c != null);
 
     static string Path(GameObject go) => go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;

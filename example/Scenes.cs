@@ -279,26 +279,35 @@ public static class Scenes
         links.LoadingGUI.SetActive(false);
         links.ReviewPopup = Panel("Review Popup", linksObject);
         Btn("Never Show", links.ReviewPopup, () => { links.NeverShowPopup(); links.ReviewPopup.SetActive(false); });
-        foreach (GameObject panel in new[] { links.PauseGUI, level.WinGUI = Obj("You Win GUI", null, false), level.LoseGUI = Obj("You Lose GUI", null, false) })
-        {
-            if (panel != links.PauseGUI)
-            {
-                var results = panel.AddComponent<CalculateResults>();
-                results.TimerText = Label("Time", panel);
-                results.FightReward = Label("Fight Reward", panel);
-                results.TimerReward = Label("Time Reward", panel);
-                results.PerfectReward = Label("Perfect Reward", panel);
-                Btn("Rate Us", panel, links.ShowReviewPopup);
-            }
-            Btn("Rematch", panel, links.Rematch);
-            Btn("Home", panel, links.Home);
-            Btn("Levels", panel, links.LevelSelection);
-        }
+        Exits(links.PauseGUI, links);
+        level.WinGUI = Results("You Win GUI", links);
+        level.LoseGUI = Results("You Lose GUI", links);
 
         GameObject effect = Obj("Hit Effect");
         effect.AddComponent<ParticleSystemMultiplier>().multiplier = 2;
         Obj("Sparks", effect).AddComponent<ParticleSystem>();
         Obj("Smoke", effect).AddComponent<ParticleSystem>();
+    }
+
+    // A result panel: its reward labels, the review button and the exits
+    static GameObject Results(string name, GameLinks links)
+    {
+        GameObject panel = Obj(name, null, false);
+        var results = panel.AddComponent<CalculateResults>();
+        results.TimerText = Label("Time", panel);
+        results.FightReward = Label("Fight Reward", panel);
+        results.TimerReward = Label("Time Reward", panel);
+        results.PerfectReward = Label("Perfect Reward", panel);
+        Btn("Rate Us", panel, links.ShowReviewPopup);
+        Exits(panel, links);
+        return panel;
+    }
+
+    static void Exits(GameObject panel, GameLinks links)
+    {
+        Btn("Rematch", panel, links.Rematch);
+        Btn("Home", panel, links.Home);
+        Btn("Levels", panel, links.LevelSelection);
     }
 
     static HealthBar Bar(string name, bool isPlayer)

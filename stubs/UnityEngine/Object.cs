@@ -18,11 +18,10 @@ namespace UnityEngine
 
         // Clones the object, its components' field values and its children; references inside the
         // clone point at the clone's own parts
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             var map = new Dictionary<object, object>();
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject clone = source.Clone(null, map);
+            GameObject clone = original.Clone(null, map);
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
                 foreach (FieldInfo field in Engine.Fields(pair.Key.GetType()))
                 {
@@ -31,7 +30,7 @@ namespace UnityEngine
                 }
             clone.transform.position = position;
             Engine.Refresh(clone);
-            return (T)map[original];
+            return clone;
         }
 
         public override string ToString() => name;
