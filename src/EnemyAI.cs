@@ -21,14 +21,17 @@ public class EnemyAI : MonoBehaviour
 
     void Update()
     {
-        if (!enableAI || !target || target.GetComponent<HealthSystem>().CurrentHp <= 0)
+        if (!enableAI || !target)
+            return;
+        HealthSystem targetHealth = target.GetComponent<HealthSystem>();
+        if (targetHealth.CurrentHp <= 0)
             return;
 
         mAttackTimer += Time.deltaTime;
         if (mAttackTimer >= AttackRate)
         {
             mAttackTimer = 0;
-            target.GetComponent<HealthSystem>().CurrentHp -= Damage;
+            targetHealth.CurrentHp -= Damage;
         }
     }
 
