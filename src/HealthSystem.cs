@@ -38,4 +38,11 @@ public class HealthSystem : MonoBehaviour
     {
         CurrentHp = MaxHp;
     }
+
+    // A fighter that comes in sends its HP, so the bars show it
+    void OnEnable()
+    {
+        if (onHealthChange != null)
+            onHealthChange(mCurrentHp, (float)mCurrentHp / MaxHp, gameObject);
+    }
 }

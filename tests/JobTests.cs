@@ -220,8 +220,10 @@ public class JobTests : GameTest
     {
         Battle("3v3", 40, 0, 1, 2);
         EnemyController.mInstance.ActiveEnemies.ForEach(e => e.GetComponent<EnemyAI>().AttackRate = 1000);
+        ActivePlayer.GetComponent<HealthSystem>().CurrentHp = 50;
         Do("tap Player Portrait 2");
         Assert.Equal("Blaze", ActivePlayer.GetComponent<PlayerMovement>().PlayerName);
+        Assert.Equal("100", TextOf("Player Health Bar/HP"));
         Assert.Equal("Robot 1", SpriteOf("Player Portrait 1"));
         Assert.Equal("Robot 0", SpriteOf("Player Portrait 2"));
         Assert.True(Shown("Player Portrait 2/Fade"));
@@ -231,8 +233,8 @@ public class JobTests : GameTest
         Assert.False(Shown("Player Portrait 2/Fade"));
         Assert.True(Host.Find<Button>("Player Portrait 3").interactable);
 
-        Do("key 5");
-        Assert.Equal("Dark Blaze", TextOf("Enemy Health Bar/Name"));
+        Do("key Space", "key 5");
+        Assert.Equal(("Dark Blaze", "100"), (TextOf("Enemy Health Bar/Name"), TextOf("Enemy Health Bar/HP")));
         Assert.Equal(ActivePlayer, ActiveEnemy.GetComponent<EnemyAI>().target);
         Do("key 4");
         Assert.Equal("Dark Vortex", TextOf("Enemy Health Bar/Name"));
@@ -262,6 +264,7 @@ public class JobTests : GameTest
         Assert.False(EnemyController.mInstance.isPortrait2Available);
         Assert.Equal("Dark Titan", ActiveEnemy.GetComponent<EnemyAI>().EnemyName);
         Assert.Equal(ActivePlayer, ActiveEnemy.GetComponent<EnemyAI>().target);
+        Assert.Equal(("Dark Titan", "100", 1f), (TextOf("Enemy Health Bar/Name"), TextOf("Enemy Health Bar/HP"), Host.Find<Slider>("Enemy Health Bar").value));
         Hit(10);
         Assert.True(Shown("Enemy Portrait 1/Dead"));
         Assert.False(TimerController.mInstance.canRunTimer);
