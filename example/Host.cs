@@ -86,7 +86,8 @@ public static class Host
 
     static string Path(GameObject go) => go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 
-    // The scene, then each active UI element: text, slider value, whether it can be tapped, its art or colour
+    // The scene, then each active UI element: text, slider value, whether it can be tapped, its art or colour;
+    // and each particle system's start values and whether it plays
     static void Show()
     {
         Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
@@ -103,6 +104,9 @@ public static class Host
                 parts.Add(Art(image.sprite, image.color, image.material));
             if (go.GetComponent<RawImage>() is RawImage raw)
                 parts.Add(Art(raw.texture, raw.color, raw.material));
+            if (go.GetComponent<ParticleSystem>() is ParticleSystem particles)
+                parts.Add(string.Format(CultureInfo.InvariantCulture, "size {0} speed {1} lifetime {2} {3}",
+                    particles.startSize, particles.startSpeed, particles.startLifetime, particles.isPlaying ? "playing" : "stopped"));
             if (parts.Count > 0)
                 Console.WriteLine(Path(go) + ": " + string.Join(" ", parts.Where(p => p != "")));
         }
