@@ -243,7 +243,7 @@ public static class Scenes
         players.HealthBarHUDName = playerBar.nameField;
         enemies.EnemyHealthbar = enemyBar.HpSlider;
         enemies.HealthBarHUDName = enemyBar.nameField;
-        players.CurrentRoundText = Label("Round", null, "Round 1");
+        players.CurrentRoundText = Label("Round", null, "Rounds");
         players.mRounds = Rounds(players.mPlayerRoundsObject = Obj("Player Rounds"));
         enemies.mRounds = Rounds(enemies.mEnemyRoundsObject = Obj("Enemy Rounds"));
 
