@@ -36,10 +36,10 @@ public class HealthSystem : MonoBehaviour
 
     void Awake()
     {
-        CurrentHp = MaxHp;
+        mCurrentHp = MaxHp;
     }
 
-    // A fighter that comes in sends its HP, so the bars show it
+    // A fighter that comes in, the first time too, sends its HP, so the bars show it
     void OnEnable()
     {
         if (onHealthChange != null)
