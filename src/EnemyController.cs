@@ -135,19 +135,19 @@ public class EnemyController : MonoBehaviour
 
     void Update ()
     {
-        // Keys 4, 5 and 6 select slots 1-3 directly.
+        // Keys 4, 5 and 6 select slots 1-3 directly; an empty slot's key does nothing.
         if(Input.GetKeyDown(KeyCode.Alpha4))
         {
             ActivateEnemy(mCurrentEnemy1);
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha5))
+        if (Input.GetKeyDown(KeyCode.Alpha5) && mCurrentEnemy2)
         {
                 ActivateEnemy(mCurrentEnemy2);
         }
 
 
-        if (Input.GetKeyDown(KeyCode.Alpha6))
+        if (Input.GetKeyDown(KeyCode.Alpha6) && mCurrentEnemy3)
         {
             ActivateEnemy(mCurrentEnemy3);
         }

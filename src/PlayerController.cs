@@ -140,8 +140,9 @@ public class PlayerController : MonoBehaviour
         }
 
         // If slot 1 is empty, the first filled slot is swapped into slot 1. That keeps the slot 1
-        // portrait and reference on the active fighter. Any mode not listed leaves all slots null,
-        // and no fighter is activated.
+        // portrait and reference on the active fighter; the slot it leaves is empty, so its
+        // portrait button is turned off. Any mode not listed leaves all slots null, and no
+        // fighter is activated.
         if (mCurrentPlayer1)
         {
             ActivatePlayer(mCurrentPlayer1);
@@ -149,10 +150,12 @@ public class PlayerController : MonoBehaviour
         else if (mCurrentPlayer2)
         {
             OnClickPortrait2();
+            Portrait2Image.GetComponent<Button>().interactable = false;
         }
         else if (mCurrentPlayer3)
         {
             OnClickPortrait3();
+            Portrait3Image.GetComponent<Button>().interactable = false;
         }
 
     } //End Start
@@ -249,7 +252,8 @@ public class PlayerController : MonoBehaviour
 
     /// <summary>
     /// Swap cooldown. The fill drops by 0.01 every 0.1 s, so it goes from 1 to 0 in about 100
-    /// steps, roughly 10 s. Both portrait buttons stay locked until then.
+    /// steps, roughly 10 s. Both portrait buttons stay locked until then; an empty slot's stays
+    /// locked after.
     /// </summary>
     IEnumerator LoadPortraitFadeProgress()
     {
@@ -271,8 +275,8 @@ public class PlayerController : MonoBehaviour
         Portrait2Fade.SetActive(false);
         Portrait3Fade.SetActive(false);
 
-        Portrait2Image.GetComponent<Button>().interactable = true;
-        Portrait3Image.GetComponent<Button>().interactable = true;
+        Portrait2Image.GetComponent<Button>().interactable = mCurrentPlayer2;
+        Portrait3Image.GetComponent<Button>().interactable = mCurrentPlayer3;
 
         // Resets the fill for the next cooldown, which starts again from 1.
         Portrait2Fade.GetComponent<Image>().fillAmount = 0;

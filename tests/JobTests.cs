@@ -238,6 +238,17 @@ public class JobTests : GameTest
         Assert.Equal(ActivePlayer, ActiveEnemy.GetComponent<EnemyAI>().target);
         Do("key 4");
         Assert.Equal("Dark Vortex", TextOf("Enemy Health Bar/Name"));
+
+        // An empty slot's portrait stays locked, after the cooldown too, and an empty enemy slot's key does nothing
+        Battle("3v3", 40, -1, 1, 2);
+        EnemyController.mInstance.ActiveEnemies.ForEach(e => e.GetComponent<EnemyAI>().AttackRate = 1000);
+        Assert.False(Host.Find<Button>("Player Portrait 2").interactable);
+        Do("tap Player Portrait 3", "wait 10.5");
+        Assert.False(Host.Find<Button>("Player Portrait 2").interactable);
+        Battle("2v2", 20, 0, 1);
+        GameObject enemy = ActiveEnemy;
+        Do("key 6");
+        Assert.Same(enemy, ActiveEnemy);
     }
 
     [Fact]
