@@ -48,7 +48,7 @@ public class SettingsController : MonoBehaviour
         string subject = "Real Robot Fighting 2018 | Write US";
         string body = "Please write below this line \n ------------------------------ \n \n";
 
-        Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);
+        Application.OpenURL("mailto:" + email + "?subject=" + System.Uri.EscapeDataString(subject) + "&body=" + System.Uri.EscapeDataString(body));
     }
 
     //Gets called when we press the review game button
