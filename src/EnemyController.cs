@@ -124,10 +124,9 @@ public class EnemyController : MonoBehaviour
     }
     private GameObject InstantiateEnemy(int mIndex)
     {
-        GameObject Enemy;
         // All enemies spawn at the same point. Each one is appended to ActiveEnemies, which is
         // never cleared here.
-        Enemy = Instantiate(mEnemies[mIndex], EnemyInstantiatePosition.position, Quaternion.identity) as GameObject;
+        GameObject Enemy = Instantiate(mEnemies[mIndex], EnemyInstantiatePosition.position, Quaternion.identity);
         ActiveEnemies.Add(Enemy);
 
         return Enemy;

@@ -165,8 +165,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     GameObject InstantiatePlayer(int mIndex) //We'll use this to Instantiate the player
     {
-        GameObject player;
-        player = Instantiate(mPlayers[mIndex], PlayerInstantiatePosition.position, Quaternion.identity) as GameObject;
+        GameObject player = Instantiate(mPlayers[mIndex], PlayerInstantiatePosition.position, Quaternion.identity);
         ActivePlayers.Add(player);
         return player;
     } //End InstantiatePlayer
