@@ -203,28 +203,24 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void OnClickPortrait2()
     {
-        Sprite temp;
-        temp = Portrait2Image.sprite;
+        Sprite temp = Portrait2Image.sprite;
         Portrait2Image.sprite = Portrait1Image.sprite;
         Portrait1Image.sprite = temp;
         ActivatePlayer(mCurrentPlayer2);
-        GameObject player2;
-        player2 = mCurrentPlayer1;
+        GameObject tempPlayer = mCurrentPlayer1;
         mCurrentPlayer1 = mCurrentPlayer2;
-        mCurrentPlayer2 = player2;
+        mCurrentPlayer2 = tempPlayer;
     }
 
     public void OnClickPortrait3()
     {
-        Sprite temp;
-        temp = Portrait3Image.sprite;
+        Sprite temp = Portrait3Image.sprite;
         Portrait3Image.sprite = Portrait1Image.sprite;
         Portrait1Image.sprite = temp;
         ActivatePlayer(mCurrentPlayer3);
-        GameObject player3;
-        player3 = mCurrentPlayer1;
+        GameObject tempPlayer = mCurrentPlayer1;
         mCurrentPlayer1 = mCurrentPlayer3;
-        mCurrentPlayer3 = player3;
+        mCurrentPlayer3 = tempPlayer;
     }
 
     /// <summary>
