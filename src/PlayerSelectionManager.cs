@@ -44,7 +44,7 @@ public class PlayerSelectionManager : MonoBehaviour
         currentIndex = 0;
         // Robot 0 is unlocked on every Start, so the first robot can always be selected.
         GameData.UnlockPlayer(currentIndex); //The first robot is always unlocked
-        InstantiatePlayer(currentIndex);
+        ShowPlayer(currentIndex);
     }
 
     // Upon enabling the PlayerSelection screen - if all the robots are unlocked we hide the unlock all robots button
@@ -63,7 +63,7 @@ public class PlayerSelectionManager : MonoBehaviour
     {
         // CheckItemPurchasesStatus reads only currentIndex, so it is moved through each robot and
         // then restored. The robot on screen does not change.
-        int i2 = currentIndex;
+        int shownIndex = currentIndex;
 
         for (int i = 0; i < mPlayers.Length; i++)
         {
@@ -71,21 +71,21 @@ public class PlayerSelectionManager : MonoBehaviour
             CheckItemPurchasesStatus();
         }
 
-        currentIndex = i2;
+        currentIndex = shownIndex;
     }
 
     //Updates the UI after a specific robot got unlocked
     public void UpdateUnlockSinglePlayer(int index)
     {
-        int i2 = currentIndex;
+        int shownIndex = currentIndex;
         currentIndex = index;
         CheckItemPurchasesStatus();
-        currentIndex = i2;
+        currentIndex = shownIndex;
     }
 
     //Gets called at the start of the game or whenever we switch the robot.
     //It will show the selected robot in the scene
-    private void InstantiatePlayer(int target)
+    private void ShowPlayer(int target)
     {
         // mPlayers, mPlayerSpecifications and mPlayerPrice are indexed in parallel and need the
         // same length.
@@ -109,7 +109,7 @@ public void NextPlayer()
         {
             currentIndex = 0;
         }
-        InstantiatePlayer(currentIndex);
+        ShowPlayer(currentIndex);
     }
 
     //Gets called when we move to the previous robot
@@ -122,7 +122,7 @@ public void NextPlayer()
         {
             currentIndex = mPlayers.Length - 1;
         }
-        InstantiatePlayer(currentIndex);
+        ShowPlayer(currentIndex);
     }
 
     //Gets called every time we want to check whether we have unlocked a specific robot. This function will hide 
