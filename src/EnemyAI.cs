@@ -75,7 +75,7 @@ public class EnemyAI : MonoBehaviour
     public IEnumerator ReStartLevel()
     {
         yield return new WaitForSeconds(2f);
-        GameData.SetCareerWins();
+        GameData.AddCareerWin();
         LevelManager.mInstance.WinGUI.SetActive(true);
     }
 }

@@ -193,10 +193,10 @@ public class GameData : MonoBehaviour {
     #region Player Career
 
     /// <summary>
-    /// Takes no value: it adds one to the stored wins. It writes before posting so the leaderboard
-    /// receives the new total, e.g. 7 stored becomes 8 and 8 is posted.
+    /// Adds one to the stored wins. It writes before posting so the leaderboard receives the new
+    /// total, e.g. 7 stored becomes 8 and 8 is posted.
     /// </summary>
-    public static void SetCareerWins()
+    public static void AddCareerWin()
     {
         PlayerPrefs.SetInt("CareerWins", GetCareerWins()+1);
         GameServicesManager.mInstance.OnAddScoreToLeaderBorad(GameServicesManager.mInstance.Leaderboard_CareerWins, GetCareerWins());
@@ -206,9 +206,9 @@ public class GameData : MonoBehaviour {
         return PlayerPrefs.GetInt("CareerWins", 0);
     }
     /// <summary>
-    /// Same as SetCareerWins: adds one loss, then posts the new total.
+    /// Same as AddCareerWin: adds one loss, then posts the new total.
     /// </summary>
-    public static void SetCareerLosses()
+    public static void AddCareerLoss()
     {
         PlayerPrefs.SetInt("CareerLosses", GetCareerLosses()+1);
         GameServicesManager.mInstance.OnAddScoreToLeaderBorad(GameServicesManager.mInstance.Leaderboard_CareerLosses, GetCareerLosses());

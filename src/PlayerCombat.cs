@@ -25,7 +25,7 @@ public class PlayerCombat : MonoBehaviour
     public IEnumerator ReStartLevel()
     {
         yield return new WaitForSeconds(2f);
-        GameData.SetCareerLosses();
+        GameData.AddCareerLoss();
         LevelManager.mInstance.LoseGUI.SetActive(true);
     }
 }
