@@ -21,7 +21,6 @@ public class LevelSelectionManager : MonoBehaviour
     /// Applied to locked level buttons. A null material restores the normal look.
     /// </summary>
     public Material GreyScaleMaterial;
-    private int mLevel;
 
     void Awake()
     {
@@ -81,16 +80,15 @@ public class LevelSelectionManager : MonoBehaviour
     {
         // index is the absolute level number and is not offset by TempHelper. Buttons must pass it
         // directly, for example 22 for the third 2v2 level.
-        mLevel = index;
-        if (GameData.GetCurrentLevelStatus(mLevel) == 1)
+        if (GameData.GetCurrentLevelStatus(index) == 1)
         { //This level is unlocked - set it as the current level
-            GameData.SetCurrentLevel(mLevel); //Set the current level to the selected one
+            GameData.SetCurrentLevel(index); //Set the current level to the selected one
         }
         else
         //This level is locked - we will set it to the current level if the purchase gets verified
         {
             // For a locked level, the current level is not changed here.
-            PurchaseManager.agent.BuyUnlockTargetLevel(mLevel);
+            PurchaseManager.agent.BuyUnlockTargetLevel(index);
         }
     }
 }
