@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// The rules the jobs rest on
+// The rules the features rest on
 public class RuleTests : GameTest
 {
     [Fact]

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using UnityStandardAssets.Effects;
 using Xunit;
 
-// One short test a job, through the example's scenes
-public class JobTests : GameTest
+// One short test for each feature, through the example's scenes
+public class FeatureTests : GameTest
 {
     [Fact]
     public void Splash_fills_the_bar_with_status_lines_then_opens_Home()
